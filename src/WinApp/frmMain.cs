@@ -387,6 +387,7 @@ namespace Patmulgen.WinApp
 			this.gbRepeater.Controls.Add(this.label1);
 			this.gbRepeater.Controls.Add(this.lblNumberOfRepeats);
 			this.gbRepeater.Controls.Add(this.tbrNumberOfRepeats);
+			this.gbRepeater.Enabled = false;
 			this.gbRepeater.Location = new System.Drawing.Point(192, 232);
 			this.gbRepeater.Name = "gbRepeater";
 			this.gbRepeater.Size = new System.Drawing.Size(536, 88);
@@ -1527,13 +1528,13 @@ namespace Patmulgen.WinApp
 		#endregion
 		#region Private behaviour
 		/// <summary>
-		/// The form stays disabled behind the splash screen until OnActivated closes the splash and
-		/// enables it again.
+		/// The splash screen shows while loading. OnActivated disables the form behind it, closes
+		/// the splash and enables the form again; a form disabled before it is first shown stays
+		/// dead under Mono.
 		/// </summary>
 		private void frmMain_Load(object sender, System.EventArgs e)
 		{
 			// Show splash screen while loading
-			this.Enabled			= false;
 			_frmAbout				= new frmAbout();
 			_frmAbout.InitSplashScreen();
 			_frmAbout.Show();
@@ -1664,6 +1665,7 @@ namespace Patmulgen.WinApp
 			// Close about screen
 			if (_frmAbout != null)
 			{
+				this.Enabled	= false;
 				_frmAbout.DelayedClose();
 				_frmAbout		= null;
 				this.Enabled	= true;
