@@ -1855,8 +1855,9 @@ namespace Patmulgen.WinApp
 			string clipBoardText				= string.Empty;
 			string sourceSequenceString			= string.Empty;
 			IDataObject iData					= Clipboard.GetDataObject();
-			// Retrieve the data that matches the specified format (Text)
-			if (iData.GetDataPresent(DataFormats.Text)) 
+			// Retrieve the data that matches the specified format (Text). Mono gives no data
+			// object for a clipboard that is empty or holds nothing it can read.
+			if ((iData != null) && iData.GetDataPresent(DataFormats.Text)) 
 			{
 				clipBoardText					= ((string)iData.GetData(DataFormats.Text));
 				// Only text with the drums preset selection tag is processed. For any other text,
