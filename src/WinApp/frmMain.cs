@@ -1856,7 +1856,7 @@ namespace Patmulgen.WinApp
 			string sourceSequenceString			= string.Empty;
 			IDataObject iData					= Clipboard.GetDataObject();
 			// Retrieve the data that matches the specified format (Text). Mono gives no data
-			// object for a clipboard that is empty or holds nothing it can read.
+			// object for an empty clipboard.
 			if ((iData != null) && iData.GetDataPresent(DataFormats.Text)) 
 			{
 				clipBoardText					= ((string)iData.GetData(DataFormats.Text));
