@@ -1559,7 +1559,8 @@ namespace Patmulgen.WinApp
 		{
 			this.tvPresets.Nodes.Clear();
 			// Each node stores the full file path in its Tag, and LoadPreset and DeletePreset read
-			// it from there. Directory.GetFiles throws if the Presets folder does not exist.
+			// it from there. A missing Presets folder is made, as Directory.GetFiles needs it.
+			Directory.CreateDirectory(_presetPath);
 			string[]	presetArray	= Directory.GetFiles(_presetPath, @"*.xml");
 			TreeNode	node;
 			foreach (string presetFilePath in presetArray)

@@ -134,6 +134,14 @@ namespace Patmulgen.Tests
 		[Fact]
 		public void StartFillsTheDropDownsAndListsThePresets()
 		{
+			string folder	= PresetFolder();
+			Directory.Delete(folder, true);
+			using (frmMain form = new frmMain())
+			{
+				form.Show();
+				Assert.True(Directory.Exists(folder));
+				Assert.Empty(TreeNames(form));
+			}
 			File.WriteAllText(PresetFile("StartCheck"), "<Preset />");
 			using (frmMain form = Open())
 			{
