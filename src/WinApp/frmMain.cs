@@ -1927,6 +1927,10 @@ namespace Patmulgen.WinApp
 					this.statusBarPanel1.Text			+= "No drums preset sequence was found in the clipboard. ";
 				}
 			}
+			else if (clipBoardText.IndexOf(cDrumsPresetTag) != -1)
+			{
+				this.statusBarPanel1.Text				+= "No drums preset sequence was found in the clipboard. ";
+			}
 		}
 		private void btnAbout_Click(object sender, System.EventArgs e)
 		{
