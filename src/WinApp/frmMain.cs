@@ -1245,7 +1245,7 @@ namespace Patmulgen.WinApp
 			}
 			return result;
 		}
-		private void SafeStringToFile(string path, string stringToSafe)
+		private void SaveStringToFile(string path, string stringToSave)
 		{
 			Stream		fileStream	= null;
 			TextWriter	sw			= null;
@@ -1254,7 +1254,7 @@ namespace Patmulgen.WinApp
 			{
 				fileStream			= new FileStream(path, FileMode.Create, FileAccess.Write);
 				sw					= new StreamWriter(fileStream);
-				sw.Write(stringToSafe);
+				sw.Write(stringToSave);
 			}
 			finally
 			{
