@@ -1698,10 +1698,10 @@ namespace Patmulgen.WinApp
 			{
 				disableList.Add(this.gbSlowDown);
 			}
-			EnableDropDowns(_preset.VariationConfigs.VariationConfig[0].VariationType, disableList);
-			EnableDropDowns(_preset.VariationConfigs.VariationConfig[1].VariationType, disableList);
-			EnableDropDowns(_preset.VariationConfigs.VariationConfig[2].VariationType, disableList);
-			EnableDropDowns(_preset.VariationConfigs.VariationConfig[3].VariationType, disableList);
+			EnableGroupBox(_preset.VariationConfigs.VariationConfig[0].VariationType, disableList);
+			EnableGroupBox(_preset.VariationConfigs.VariationConfig[1].VariationType, disableList);
+			EnableGroupBox(_preset.VariationConfigs.VariationConfig[2].VariationType, disableList);
+			EnableGroupBox(_preset.VariationConfigs.VariationConfig[3].VariationType, disableList);
 			foreach (GroupBox gbToDisable in disableList)
 			{
 				gbToDisable.Enabled = false;
@@ -1711,31 +1711,31 @@ namespace Patmulgen.WinApp
 		/// Marks the parameter box for this type as in use. Bypass, Reverse and Clear have no
 		/// parameters, so they touch no box.
 		/// </summary>
-		private void EnableDropDowns(Patmulgen.Model.VariationConfigVariationType variationType, ArrayList _groupBoxesToDisable)
+		private void EnableGroupBox(Patmulgen.Model.VariationConfigVariationType variationType, ArrayList groupBoxesToDisable)
 		{
 			switch (variationType)
 			{
 				case Patmulgen.Model.VariationConfigVariationType.Repeater:
 				{
-					_groupBoxesToDisable.Remove(this.gbRepeater);
+					groupBoxesToDisable.Remove(this.gbRepeater);
 					this.gbRepeater.Enabled = true;
 					break;
 				}
 				case Patmulgen.Model.VariationConfigVariationType.Slice_Order_Randomizer:
 				{
-					_groupBoxesToDisable.Remove(this.gbSliceOrderRandomizer);
+					groupBoxesToDisable.Remove(this.gbSliceOrderRandomizer);
 					this.gbSliceOrderRandomizer.Enabled = true;
 					break;
 				}
 				case Patmulgen.Model.VariationConfigVariationType.Random_Breaks:
 				{
-					_groupBoxesToDisable.Remove(this.gbRandomBreaks);
+					groupBoxesToDisable.Remove(this.gbRandomBreaks);
 					this.gbRandomBreaks.Enabled = true;
 					break;
 				}
 				case Patmulgen.Model.VariationConfigVariationType.Slow_Down_Slices:
 				{
-					_groupBoxesToDisable.Remove(this.gbSlowDown);
+					groupBoxesToDisable.Remove(this.gbSlowDown);
 					this.gbSlowDown.Enabled = true;
 					break;
 				}
