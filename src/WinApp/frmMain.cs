@@ -1336,8 +1336,8 @@ namespace Patmulgen.WinApp
 					Random		r1	= new Random((int)DateTime.Now.Ticks);
 					for(int i=0; i<variationConfig.NumberOfSlices; i++)
 					{
-						int randomizationProbability = r1.Next(100);
-						if (randomizationProbability < _preset.VariationTypeSettings.SliceOrderRandiomizerParameters.RandomizationProbability)
+						int randomValRandomizeSlice = r1.Next(100);
+						if (randomValRandomizeSlice < _preset.VariationTypeSettings.SliceOrderRandiomizerParameters.RandomizationProbability)
 						{
 							// The replacement slice is picked uniformly from all slices, so the
 							// same slice can appear more than once while others drop out.
@@ -1357,8 +1357,8 @@ namespace Patmulgen.WinApp
 					Random r1 = new Random((int)DateTime.Now.Ticks);
 					for(int i=0; i<variationConfig.NumberOfSlices; i++)
 					{
-						int silenceProbability = r1.Next(100);
-						if (silenceProbability < _preset.VariationTypeSettings.RandomBreaksParameters.SilenceProbability)
+						int randomValSilenceSlice = r1.Next(100);
+						if (randomValSilenceSlice < _preset.VariationTypeSettings.RandomBreaksParameters.SilenceProbability)
 						{
 							// A silenced slice becomes sliceLength zeros, so the total length
 							// stays 160.
@@ -1393,8 +1393,8 @@ namespace Patmulgen.WinApp
 						// The counter starts again at zero for every slice, so the tape stop gaps
 						// grow only within a single slice.
 						int slowDownCounter = 0;
-						int slowDownProbability = r1.Next(100);
-						if (slowDownProbability < _preset.VariationTypeSettings.SlowDownSlicesParameters.SlowDownProbability)
+						int randomValSlowDownSlice = r1.Next(100);
+						if (randomValSlowDownSlice < _preset.VariationTypeSettings.SlowDownSlicesParameters.SlowDownProbability)
 						{
 							string currentSlice		= sliceArray[i];
 							string slowedDownSlice	= string.Empty;
