@@ -138,7 +138,7 @@ namespace Patmulgen.WinApp
 			_preset.VariationConfigs								= new Patmulgen.Model.VariationConfigs();
 			// Exactly four configurations are expected. The UI and the generate chain index 0 to 3
 			// directly.
-			_preset.VariationConfigs.VariationConfig				= new Model.VariationConfig[4];
+			_preset.VariationConfigs.VariationConfig				= new Patmulgen.Model.VariationConfig[4];
 			for (int i=0; i<4; i++)
 			{
 				_preset.VariationConfigs.VariationConfig[i]					= new Patmulgen.Model.VariationConfig();
