@@ -45,13 +45,7 @@ namespace Patmulgen.WinApp
 		{
 			get
 			{
-				Assembly	currentAssembly;
-				AssemblyName currentAssemblyName;
-				
-				currentAssembly		= Assembly.GetExecutingAssembly();
-				currentAssemblyName	= currentAssembly.GetName();
-				
-				return currentAssemblyName.Version;
+				return Assembly.GetExecutingAssembly().GetName().Version;
 			}
 		}
 		#endregion
